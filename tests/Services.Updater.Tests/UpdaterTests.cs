@@ -10,7 +10,8 @@ namespace Services.Updater.Tests
         [Fact]
         public void StartInstallsTheServedComponentsUpdater()
         {
-            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            if (Directory.Exists("ComponentsUpdater"))
+                Directory.Delete("ComponentsUpdater", true);
             var updateSystem = new Uri(Path.GetFullPath("../../../../../stubs/update-system/")).AbsoluteUri;
             File.WriteAllText("config.json", File.ReadAllText("config.json").Replace("http://localhost:8080/", updateSystem));
 
