@@ -1,6 +1,5 @@
 // Stand-in for the terminal SDK.
 using System.Threading.Tasks;
-using Serilog;
 using Terminal.Sdk.Interfaces;
 
 namespace Terminal.Sdk.Interfaces
@@ -15,10 +14,6 @@ namespace Terminal.Sdk
 {
     public class TerminalService : ITerminalService
     {
-        private readonly ILogger _logger;
-
-        public TerminalService(ILogger logger) => _logger = logger;
-
-        public Task ConnectAsync() => Task.Run(() => _logger.Information("Terminal connected"));
+        public Task ConnectAsync() => Task.CompletedTask;
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using Xunit;
 
 namespace Services.Updater.Tests
@@ -12,10 +13,10 @@ namespace Services.Updater.Tests
         {
             if (Directory.Exists("ComponentsUpdater"))
                 Directory.Delete("ComponentsUpdater", true);
-            var updateSystem = new Uri(Path.GetFullPath("../../../../../stubs/update-system/")).AbsoluteUri;
-            File.WriteAllText("config.json", File.ReadAllText("config.json").Replace("http://localhost:8080/", updateSystem));
+            File.WriteAllText("config.json", File.ReadAllText("config.json").Replace("http://localhost:8080/", new Uri(Path.GetFullPath("../../../../../stubs/update-system/")).AbsoluteUri));
 
             OnStart(null);
+            SpinWait.SpinUntil(() => File.Exists("ComponentsUpdater/started.txt"), 9000);
             OnStop();
 
             Assert.True(File.Exists("ComponentsUpdater/packages.txt"));

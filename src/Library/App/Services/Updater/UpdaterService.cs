@@ -22,7 +22,10 @@ namespace App.Services.Updater
         public void KillAndDeleteComponentUpdaterProcess()
         {
             foreach (var process in Process.GetProcessesByName(ComponentsServiceName))
+            {
                 process.Kill();
+                process.WaitForExit();
+            }
             if (Directory.Exists(ComponentsUpdaterPath))
                 Directory.Delete(ComponentsUpdaterPath, true);
         }

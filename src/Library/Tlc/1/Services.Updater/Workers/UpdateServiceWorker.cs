@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using App.Interfaces;
 using App.Services.Updater;
 using Awesome.Worker.Base;
@@ -33,7 +34,7 @@ namespace Services.Updater.Workers
             {
                 if (string.IsNullOrWhiteSpace(_updaterService.GetInstallVersionComponentUpdater()))
                 {
-                    Elapsed();
+                    Task.Run(Elapsed);
                 }
             }
             catch (Exception ex)
